@@ -1,0 +1,159 @@
+// Stand-in for the CRM's main window and its add-in interface, part of stubs/Act. It is not the
+// CRM: it is a plain window with the CRM's command bars shown as menus, a contact pane over the
+// JSON database, logon and logoff, and the commands that add-ins register.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Act.Framework;
+using Act.Framework.Contacts;
+using Act.Framework.MutableEntities;
+using Act.UI.Core;
+
+namespace Act.UI
+{
+    public delegate void CommandHandler(string command);
+
+    public enum RegisterType
+    {
+        Default,
+        Any
+    }
+
+    /// <summary>The add-in interface: the CRM loads the add-in and calls OnLoad with its window.</summary>
+    public interface IPlugin
+    {
+        void OnLoad(ActApplication actApp);
+        void OnUnLoad();
+    }
+
+    public class ApplicationState
+    {
+        public Contact CurrentContact { get; internal set; }
+        public ContactList CurrentContactList { get; internal set; }
+    }
+
+    public class ActApplication : Form
+    {
+        private readonly Dictionary<string, CommandHandler> commands = new Dictionary<string, CommandHandler>();
+        private readonly Panel contactPane = new Panel();
+        private readonly Label contactName = new Label();
+        private readonly TableLayoutPanel contactFields = new TableLayoutPanel();
+
+        public ActApplication()
+        {
+            Instance = this;
+            Text = "Act!";
+            Size = new Size(900, 600);
+            ApplicationState = new ApplicationState();
+            Explorer = new Explorer(new CommandBar("Tools"));
+
+            contactPane.Name = "ContactPane";
+            contactPane.Dock = DockStyle.Fill;
+            contactPane.AutoScroll = true;
+            contactName.SetBounds(10, 10, 400, 24);
+            contactName.Font = new Font(Font.FontFamily, 12F, FontStyle.Bold);
+            Button previous = new Button { Text = "<", Bounds = new Rectangle(420, 8, 30, 26) };
+            Button next = new Button { Text = ">", Bounds = new Rectangle(455, 8, 30, 26) };
+            previous.Click += (s, e) => MoveContact(-1);
+            next.Click += (s, e) => MoveContact(1);
+            contactFields.SetBounds(10, 45, 480, 400);
+            contactFields.ColumnCount = 2;
+            contactFields.AutoSize = true;
+            contactPane.Controls.AddRange(new Control[] { contactName, previous, next, contactFields });
+            Controls.Add(contactPane);
+            Controls.Add(Explorer.CommandBarCollection["Tools"].Strip);
+        }
+
+        public static ActApplication Instance { get; private set; }
+
+        public event EventHandler AfterLogon;
+        public event EventHandler BeforeLogoff;
+        public event EventHandler AfterLogoff;
+        public event EventHandler CurrentViewChanged;
+        public event EventHandler CurrentContactChanged;
+
+        public Explorer Explorer { get; private set; }
+        public ActFramework ActFramework { get; private set; }
+        public ApplicationState ApplicationState { get; private set; }
+        public string PADFileToOpen { get; set; }
+
+        public new string ProductVersion
+        {
+            get { return "20.1.0.0"; }
+        }
+
+        /// <summary>Opens the database file and logs the user on; the lookup holds all contacts and the user's own contact is current.</summary>
+        public void LogOn(string padFile, string userLogOn)
+        {
+            PADFileToOpen = padFile;
+            ActFramework = new ActFramework(DbFile.Load(padFile), userLogOn);
+            ApplicationState.CurrentContactList = ActFramework.Contacts.GetContacts();
+            ApplicationState.CurrentContact = ActFramework.CurrentUser.Contact;
+            ShowContact();
+            if (AfterLogon != null)
+                AfterLogon(this, EventArgs.Empty);
+        }
+
+        public void LogOff()
+        {
+            if (BeforeLogoff != null)
+                BeforeLogoff(this, EventArgs.Empty);
+            ActFramework = null;
+            ApplicationState.CurrentContact = null;
+            ApplicationState.CurrentContactList = null;
+            ShowContact();
+            if (AfterLogoff != null)
+                AfterLogoff(this, EventArgs.Empty);
+        }
+
+        public bool RegisterCommand(string commandName, CommandHandler handler, RegisterType registerType)
+        {
+            commands[commandName] = handler;
+            return true;
+        }
+
+        public void RevokeCommand(string commandName)
+        {
+            commands.Remove(commandName);
+        }
+
+        public void ExecuteCommand(string commandName)
+        {
+            CommandHandler handler;
+            if (commands.TryGetValue(commandName, out handler))
+                handler(commandName);
+        }
+
+        /// <summary>Makes another contact of the lookup current, as the record navigation buttons do.</summary>
+        public void MoveContact(int step)
+        {
+            ContactList list = ApplicationState.CurrentContactList;
+            if (list == null || list.Count == 0)
+                return;
+            int index = list.IndexOf(ApplicationState.CurrentContact) + step;
+            ApplicationState.CurrentContact = list[(index % list.Count + list.Count) % list.Count];
+            ShowContact();
+            if (CurrentContactChanged != null)
+                CurrentContactChanged(this, EventArgs.Empty);
+        }
+
+        private void ShowContact()
+        {
+            Contact contact = ApplicationState.CurrentContact;
+            contactName.Text = contact == null ? "" : contact.ToString();
+            contactFields.Controls.Clear();
+            if (contact == null)
+                return;
+            foreach (ContactFieldDescriptor field in ActFramework.Contacts.GetContactFieldDescriptors())
+            {
+                object value = field.GetValue(contact);
+                TextBox box = new TextBox { Width = 300, Text = value == null ? "" : value.ToString() };
+                MutableEntityFieldDescriptor descriptor = field;
+                box.Validated += (s, e) => { if (!Equals(box.Text, Convert.ToString(descriptor.GetValue(contact)))) descriptor.SetValue(contact, box.Text); };
+                contactFields.Controls.Add(new Label { Text = field.DisplayName, AutoSize = true });
+                contactFields.Controls.Add(box);
+            }
+        }
+    }
+}

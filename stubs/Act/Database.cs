@@ -1,0 +1,55 @@
+// Stand-in for the CRM's database, part of the stand-in SDK in stubs/Act. The database the host
+// opens is a JSON file: it is read into memory at logon and written back whenever a record is
+// updated. It is not the CRM's storage format.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+
+namespace Act.Framework
+{
+    internal class DbField
+    {
+        public string TableName;
+        public string ColumnName;
+        public string DisplayName;
+        public string Type;
+    }
+
+    internal class DbRecord
+    {
+        public Guid ID = Guid.NewGuid();
+        public Guid CompanyID;
+        public List<Guid> Contacts = new List<Guid>();
+        public Dictionary<string, object> Values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+    }
+
+    internal class DbUser
+    {
+        public string UserLogOn;
+        public string Role;
+        public Guid ContactID;
+    }
+
+    internal class DbFile
+    {
+        public List<DbUser> Users = new List<DbUser>();
+        public List<DbField> ContactFields = new List<DbField>();
+        public List<DbRecord> Contacts = new List<DbRecord>();
+
+        [JsonIgnore]
+        public string Path;
+
+        internal static DbFile Load(string path)
+        {
+            DbFile db = JsonConvert.DeserializeObject<DbFile>(File.ReadAllText(path));
+            db.Path = path;
+            return db;
+        }
+
+        internal void Save()
+        {
+            File.WriteAllText(Path, JsonConvert.SerializeObject(this, Formatting.Indented));
+        }
+    }
+}
