@@ -1,0 +1,138 @@
+using System.IO;
+using System.Linq;
+using System.Resources;
+using System.Windows.Forms;
+using Act.UI;
+using Act.UI.Core;
+using NorvoVo.Host;
+using NorvoVo.Host.Structures;
+using NorvoVo.Plugin;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>A plugin part built into the tests, for the host to find.</summary>
+    public class TestPlugin : CPlugin
+    {
+        public static int Saved;
+        private readonly UserControl page = new UserControl { Name = "TestPluginPage" };
+
+        public ActApplication ActApp { get; set; }
+        public string Name { get { return "Test Plugin"; } }
+        public string Description { get { return "Found by the host in its Plugins folder."; } }
+        public string Author { get { return "Tests"; } }
+        public string Version { get { return "1.0"; } }
+        public UserControl ConfigurationInterface { get { return page; } }
+        public void OnActLogon() { }
+        public void InitializeUI() { }
+        public bool OnSave() { Saved++; return true; }
+        public void Dispose() { }
+    }
+
+    public class HostTests
+    {
+        private static readonly ResourceManager resources = new ResourceManager("NorvoVo.Host.Resources", typeof(MainClass).Assembly);
+        private static string Root { get { return resources.GetString("ActCmd_Root"); } }
+
+        private static CommandBarControlCollection Tools(ActApplication app)
+        {
+            return app.Explorer.CommandBarCollection[resources.GetString("CommandBar_Tools")].ControlCollection;
+        }
+
+        /// <summary>Puts the tests' own assembly, which holds TestPlugin, in the host's Plugins folder.</summary>
+        private static PluginServices FindTestPlugin(ActApplication app)
+        {
+            string folder = System.AppDomain.CurrentDomain.BaseDirectory + resources.GetString("PluginsFolder");
+            Directory.CreateDirectory(folder);
+            File.Copy(typeof(TestPlugin).Assembly.Location, Path.Combine(folder, "Tests.dll"), true);
+            PluginServices services = new PluginServices(app);
+            services.FindPlugins();
+            return services;
+        }
+
+        [Fact]
+        public void LogonWithLicenceRefusedShowsAboutButNotCustomize()
+        {
+            ActApplication app = Support.Start(Support.Database());
+            Assert.NotNull(Tools(app)[Root]);
+            Assert.NotNull(Tools(app)[Root + resources.GetString("About_Cmd")]);
+            Assert.Null(Tools(app)[resources.GetString("ActCmd_Customize")]);
+
+            bool shown = false;
+            Support.When<AboutForm>(f => { shown = true; f.Close(); });
+            app.ExecuteCommand(Root + resources.GetString("About_Cmd"));
+            Assert.True(shown);
+        }
+
+        [Fact]
+        public void PluginServicesFindsAndClosesPlugins()
+        {
+            ActApplication app = Support.Start(Support.Database());
+            PluginServices services = FindTestPlugin(app);
+            AvailablePlugin found = services.AvailablePlugins.Single();
+            Assert.Equal("Test Plugin", found.Instance.Name);
+            Assert.Same(app, found.Instance.ActApp);
+            Assert.EndsWith("Tests.dll", found.AssemblyPath);
+
+            services.ClosePlugins();
+            Assert.Empty(services.AvailablePlugins);
+        }
+
+        [Fact]
+        public void SetupShowsSettingsPagesAndCustomizeListsPlugins()
+        {
+            ActApplication app = Support.Start(Support.Database());
+            // What the licensed part of logon does: the host's plugin services find the plugins.
+            typeof(MainClass).GetField("pluginServices", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, FindTestPlugin(app));
+            MainClass host = new MainClass();
+
+            int saved = TestPlugin.Saved;
+            string[] tabs = null;
+            Support.When<SetupForm>(f =>
+            {
+                TabControl tc = Support.Find<TabControl>(f, "tcPlugins");
+                tabs = tc.TabPages.Cast<TabPage>().Select(t => t.Text + "/" + t.Controls[0].Name).ToArray();
+                Support.Find<Button>(f, "btnOK").PerformClick();
+            });
+            Support.Call(host, "Act_OnConfig_Hander", "");
+            Assert.Equal(new[] { "Test Plugin/TestPluginPage" }, tabs);
+            Assert.Equal(saved + 1, TestPlugin.Saved);
+
+            string[] listed = null;
+            Support.When<frmCustomize>(f =>
+            {
+                listed = Support.Find<ListView>(f, "lvPlugins").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                f.Close();
+            });
+            Support.Call(host, "Act_OnCustomize_Hander", "");
+            Assert.Equal(new[] { "Test Plugin" }, listed);
+        }
+
+        [Fact]
+        public void LogoffRemovesTheGroupAndLogonAgainAddsItOnce()
+        {
+            ActApplication app = Support.Start(Support.Database());
+            string database = app.PADFileToOpen;
+            app.LogOff();
+            Assert.Null(Tools(app)[Root]);
+
+            app.LogOn(database, "Chris Admin");
+            MenuStrip strip = (MenuStrip)app.Controls.Find(resources.GetString("CommandBar_Tools"), true).Single();
+            ToolStripMenuItem root = strip.Items.OfType<ToolStripMenuItem>().Single(i => i.Name == Root);
+            Assert.Single(root.DropDownItems.Cast<ToolStripItem>(), i => i.Name == Root + resources.GetString("About_Cmd"));
+        }
+
+        [Fact]
+        public void IsAdministratorFollowsTheUsersRole()
+        {
+            MainClass host = new MainClass();
+            ActApplication app = new ActApplication();
+            host.OnLoad(app);
+            app.LogOn(Support.Write(Support.Database()), "Chris Admin");
+            Assert.True(host.IsAdministrator());
+            app.LogOff();
+            app.LogOn(Support.Write(Support.Database()), "Sam Standard");
+            Assert.False(host.IsAdministrator());
+        }
+    }
+}
