@@ -30,7 +30,8 @@ namespace Act.UI
     public class ApplicationState
     {
         public Contact CurrentContact { get; internal set; }
-        public ContactList CurrentContactList { get; internal set; }
+        /// <summary>The contacts of the current lookup.</summary>
+        public ContactList CurrentContactList { get; set; }
     }
 
     public class ActApplication : Form
@@ -46,7 +47,9 @@ namespace Act.UI
             Text = "Act!";
             Size = new Size(900, 600);
             ApplicationState = new ApplicationState();
-            Explorer = new Explorer(new CommandBar("Tools"));
+            Explorer = new Explorer(new CommandBar("MainMenu"), new CommandBar("Tools"));
+            // The main menu's own menus, under which add-ins put their commands.
+            Explorer.CommandBarCollection["MainMenu"].ControlCollection.Add(new CommandBarButton("Tools", "", null, "Tools", null, null));
 
             contactPane.Name = "ContactPane";
             contactPane.Dock = DockStyle.Fill;
@@ -63,6 +66,7 @@ namespace Act.UI
             contactPane.Controls.AddRange(new Control[] { contactName, previous, next, contactFields });
             Controls.Add(contactPane);
             Controls.Add(Explorer.CommandBarCollection["Tools"].Strip);
+            Controls.Add(Explorer.CommandBarCollection["MainMenu"].Strip);
         }
 
         public static ActApplication Instance { get; private set; }

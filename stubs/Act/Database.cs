@@ -21,6 +21,7 @@ namespace Act.Framework
         public Guid ID = Guid.NewGuid();
         public Guid CompanyID;
         public List<Guid> Contacts = new List<Guid>();
+        public List<Guid> Companies = new List<Guid>();
         public Dictionary<string, object> Values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
     }
 
@@ -31,11 +32,27 @@ namespace Act.Framework
         public Guid ContactID;
     }
 
+    internal class DbTable
+    {
+        public string Name;
+        public List<DbField> Fields = new List<DbField>();
+        public List<DbRecord> Rows = new List<DbRecord>();
+    }
+
+    internal class DbPickList
+    {
+        public string Name;
+        public List<string> Items = new List<string>();
+    }
+
     internal class DbFile
     {
         public List<DbUser> Users = new List<DbUser>();
         public List<DbField> ContactFields = new List<DbField>();
         public List<DbRecord> Contacts = new List<DbRecord>();
+        public List<DbRecord> Companies = new List<DbRecord>();
+        public List<DbTable> CustomTables = new List<DbTable>();
+        public List<DbPickList> PickLists = new List<DbPickList>();
 
         [JsonIgnore]
         public string Path;

@@ -14,7 +14,7 @@ namespace Act.Framework.Entities
     public abstract class Entity
     {
         internal DbRecord Record = new DbRecord();
-        internal DbFile Db;
+        internal ActFramework Framework;
 
         public Guid ID
         {
@@ -40,7 +40,7 @@ namespace Act.Framework.MutableEntities
         public virtual void Update()
         {
             IsNew = false;
-            Db.Save();
+            Framework.Db.Save();
         }
 
         public class FieldCollection
@@ -151,8 +151,8 @@ namespace Act.Framework.Contacts
 
         public override void Update()
         {
-            if (!Db.Contacts.Contains(Record))
-                Db.Contacts.Add(Record);
+            if (!Framework.Db.Contacts.Contains(Record))
+                Framework.Db.Contacts.Add(Record);
             base.Update();
         }
 
@@ -183,7 +183,7 @@ namespace Act.Framework.Contacts
         {
             db = framework.Db;
             foreach (DbRecord record in db.Contacts)
-                contacts[record.ID] = new Contact { Record = record, Db = db };
+                contacts[record.ID] = new Contact { Record = record, Framework = framework };
         }
 
         internal Contact Find(Guid id)
@@ -193,9 +193,9 @@ namespace Act.Framework.Contacts
             return contact;
         }
 
-        internal ContactList GetContacts()
+        internal ContactList GetContacts(IEnumerable<Guid> ids = null)
         {
-            return new ContactList(contacts.Values);
+            return new ContactList(ids == null ? contacts.Values : ids.Select(Find).Where(c => c != null));
         }
 
         public ContactFieldDescriptor[] GetContactFieldDescriptors()

@@ -3,8 +3,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Act.Framework.Companies;
 using Act.Framework.Contacts;
+using Act.Framework.CustomEntities;
+using Act.Framework.PickLists;
 using Act.Framework.Roles;
+using Act.Framework.SupplementalFiles;
 using Act.Framework.Users;
 
 namespace Act.Framework
@@ -19,6 +23,10 @@ namespace Act.Framework
             Roles = new RoleManager();
             Contacts = new ContactManager(this);
             Users = new UserManager(this);
+            Companies = new CompanyManager(this);
+            CustomEntities = new CustomEntityManager(this);
+            PickLists = new PickListManager(this);
+            SupplementalFileManager = new SupplementalFileManager(this);
             CurrentUser = Users.Users.First(u => string.Equals(u.UserLogOn, userLogOn, StringComparison.OrdinalIgnoreCase));
         }
 
@@ -26,6 +34,10 @@ namespace Act.Framework
         public RoleManager Roles { get; private set; }
         public UserManager Users { get; private set; }
         public ContactManager Contacts { get; private set; }
+        public CompanyManager Companies { get; private set; }
+        public CustomEntityManager CustomEntities { get; private set; }
+        public PickListManager PickLists { get; private set; }
+        public SupplementalFileManager SupplementalFileManager { get; private set; }
     }
 }
 
