@@ -50,7 +50,7 @@ namespace NorvoVo.ServiceMatrixGlobal
             // registered.
             if (!entitiesLoaded) return;
 
-            RegistrarCommand("Cerrar Caso", "Cerrar Caso", false, EjecutarActualizarBoletoPendiente);
+            RegistrarCommand("Tools.CerrarCaso", "Cerrar Caso", false, EjecutarActualizarBoletoPendiente);
 
             cfd_Curso = GetContactFieldDescriptor("Curso");
             mfd_Curso = GetEvsPendFieldDescriptor("Curso");
@@ -241,8 +241,8 @@ namespace NorvoVo.ServiceMatrixGlobal
                     RemoveCommand(comando);
                 }
 
-                // The parent menu is the command ID up to its last dot, so the command ID must
-                // contain a dot or Substring throws and the catch drops the registration.
+                // The parent menu is the command ID up to its last dot: "Tools.CerrarCaso" goes
+                // under the main menu's Tools menu.
                 object ob1 = actapp.Explorer.CommandBarCollection["MainMenu"].ControlCollection[GetParentNameByText(comando)];
 
                 CommandBarButton cmd = new CommandBarButton(texto, texto, (EventHandler)null, comando, (Image)null, (Image)null) {
