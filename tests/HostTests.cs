@@ -59,7 +59,7 @@ namespace Tests
             Assert.Null(Tools(app)[resources.GetString("ActCmd_Customize")]);
 
             bool shown = false;
-            Support.When<AboutForm>(f => { shown = true; f.Close(); });
+            Support.Script(Support.On<AboutForm>(f => { shown = true; f.Close(); }));
             app.ExecuteCommand(Root + resources.GetString("About_Cmd"));
             Assert.True(shown);
         }
@@ -83,27 +83,27 @@ namespace Tests
         {
             ActApplication app = Support.Start(Support.Database());
             // What the licensed part of logon does: the host's plugin services find the plugins.
-            typeof(MainClass).GetField("pluginServices", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, FindTestPlugin(app));
             MainClass host = new MainClass();
+            Support.Set(host, "pluginServices", FindTestPlugin(app));
 
             int saved = TestPlugin.Saved;
             string[] tabs = null;
-            Support.When<SetupForm>(f =>
+            Support.Script(Support.On<SetupForm>(f =>
             {
                 TabControl tc = Support.Find<TabControl>(f, "tcPlugins");
                 tabs = tc.TabPages.Cast<TabPage>().Select(t => t.Text + "/" + t.Controls[0].Name).ToArray();
                 Support.Find<Button>(f, "btnOK").PerformClick();
-            });
+            }));
             Support.Call(host, "Act_OnConfig_Hander", "");
             Assert.Equal(new[] { "Test Plugin/TestPluginPage" }, tabs);
             Assert.Equal(saved + 1, TestPlugin.Saved);
 
             string[] listed = null;
-            Support.When<frmCustomize>(f =>
+            Support.Script(Support.On<frmCustomize>(f =>
             {
                 listed = Support.Find<ListView>(f, "lvPlugins").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
                 f.Close();
-            });
+            }));
             Support.Call(host, "Act_OnCustomize_Hander", "");
             Assert.Equal(new[] { "Test Plugin" }, listed);
         }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -29,6 +31,55 @@ namespace Tests
                             { ID: '" + StandardId + @"', Values: { FIRSTNAME: 'Sam', LASTNAME: 'Standard' } } ] }");
         }
 
+        internal static void ContactField(JObject db, string column, string display, string type = "Character")
+        {
+            ((JArray)db["ContactFields"]).Add(new JObject { ["TableName"] = "TBL_CONTACT", ["ColumnName"] = column, ["DisplayName"] = display, ["Type"] = type });
+        }
+
+        /// <summary>Adds a contact with the values given as JSON; returns its ID.</summary>
+        internal static string Contact(JObject db, string values)
+        {
+            string id = Guid.NewGuid().ToString();
+            ((JArray)db["Contacts"]).Add(new JObject { ["ID"] = id, ["Values"] = JObject.Parse(values) });
+            return id;
+        }
+
+        /// <summary>Adds a custom table; a field is "Display Name" or "Display Name:Type".</summary>
+        internal static void Table(JObject db, string name, params string[] fields)
+        {
+            JArray tables = (JArray)(db["CustomTables"] ?? (db["CustomTables"] = new JArray()));
+            tables.Add(new JObject
+            {
+                ["Name"] = name,
+                ["Rows"] = new JArray(),
+                ["Fields"] = new JArray(fields.Select(f => new JObject { ["ColumnName"] = f.Split(':')[0], ["DisplayName"] = f.Split(':')[0], ["Type"] = f.Contains(":") ? f.Split(':')[1] : "Character" }))
+            });
+        }
+
+        /// <summary>Adds a row, linked to the contacts, with the values given as JSON; returns its ID.</summary>
+        internal static string Row(JObject db, string table, string values, params string[] contacts)
+        {
+            string id = Guid.NewGuid().ToString();
+            Rows(db, table).Add(new JObject { ["ID"] = id, ["Contacts"] = new JArray(contacts), ["Values"] = JObject.Parse(values) });
+            return id;
+        }
+
+        internal static JArray Rows(JObject db, string table)
+        {
+            return (JArray)db["CustomTables"].Single(t => (string)t["Name"] == table)["Rows"];
+        }
+
+        /// <summary>The database as the stand-in wrote it back.</summary>
+        internal static JObject Saved(ActApplication app)
+        {
+            return JObject.Parse(File.ReadAllText(app.PADFileToOpen));
+        }
+
+        internal static JToken Values(JObject db, string contactId)
+        {
+            return db["Contacts"].Single(c => (string)c["ID"] == contactId)["Values"];
+        }
+
         internal static string Write(object database)
         {
             string path = Path.Combine(Path.GetTempPath(), "norvovo-test-" + Guid.NewGuid().ToString("N") + ".json");
@@ -45,17 +96,64 @@ namespace Tests
             return app;
         }
 
-        /// <summary>Runs the action on the first shown form of type T, once the dialog loop runs.</summary>
-        internal static void When<T>(Action<T> action) where T : Form
+        /// <summary>One dialog of a script: the kind of form it waits for and what the user does there.</summary>
+        internal class Step
         {
+            public string Form;
+            public Action<Form> Act;
+        }
+
+        /// <summary>The texts of the message boxes the scripts answered, in order.</summary>
+        internal static readonly List<string> Messages = new List<string>();
+
+        internal static Step On<T>(Action<T> act) where T : Form
+        {
+            return new Step { Form = typeof(T).Name, Act = f => act((T)f) };
+        }
+
+        /// <summary>Reads a message box and clicks its button for the answer, as a user would.</summary>
+        internal static Step Reply(DialogResult answer)
+        {
+            return new Step
+            {
+                Form = "MessageBoxForm",
+                Act = f =>
+                {
+                    Messages.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+                    f.Controls.OfType<Button>().First(b => b.Text == answer.ToString()).PerformClick();
+                }
+            };
+        }
+
+        /// <summary>
+        /// Answers the dialogs a job opens, in order, while the job's own dialog loop runs. A dialog
+        /// the script does not expect is recorded in Messages and closed, so a test cannot hang.
+        /// </summary>
+        internal static void Script(params Step[] steps)
+        {
+            Queue<Step> queue = new Queue<Step>(steps);
+            HashSet<Form> handled = new HashSet<Form>();
+            int waited = 0;
+            Messages.Clear();
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !handled.Contains(f));
                 if (form == null)
                     return;
-                timer.Stop();
-                action(form);
+                if (queue.Count > 0 && form.GetType().Name == queue.Peek().Form)
+                {
+                    handled.Add(form);
+                    waited = 0;
+                    queue.Dequeue().Act(form);
+                }
+                else if (++waited > 100 && !form.GetType().Name.Contains("Progress"))
+                {
+                    Messages.Add("unexpected " + form.GetType().Name + ": " + form.Text);
+                    form.Close();
+                }
+                if (queue.Count == 0)
+                    timer.Stop();
             };
             timer.Start();
         }
@@ -65,11 +163,22 @@ namespace Tests
             return (T)parent.Controls.Find(name, true).Single();
         }
 
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+
+        /// <summary>Calls a method, private ones too, as the code behind a licence check would.</summary>
         internal static object Call(object target, string method, params object[] args)
         {
-            Type type = target as Type ?? target.GetType();
-            return type.GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
-                .Invoke(target is Type ? null : target, args);
+            return target.GetType().GetMethod(method, All).Invoke(target, args);
+        }
+
+        internal static object Get(object target, string field)
+        {
+            return target.GetType().GetField(field, All).GetValue(target);
+        }
+
+        internal static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, All).SetValue(target, value);
         }
     }
 }
