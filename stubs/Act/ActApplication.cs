@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Act.Framework;
 using Act.Framework.Contacts;
@@ -46,6 +47,7 @@ namespace Act.UI
             Instance = this;
             Text = "Act!";
             Size = new Size(900, 600);
+            KeyPreview = true;
             ApplicationState = new ApplicationState();
             Explorer = new Explorer(new CommandBar("MainMenu"), new CommandBar("Tools"));
             // The main menu's own menus, under which add-ins put their commands.
@@ -142,6 +144,28 @@ namespace Act.UI
                 CurrentContactChanged(this, EventArgs.Empty);
         }
 
+        /// <summary>Ctrl+S saves the current record, with the edit in the focused field.</summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.Control && e.KeyCode == Keys.S && ApplicationState.CurrentContact != null)
+            {
+                foreach (TextBox box in contactFields.Controls.OfType<TextBox>())
+                    CommitField(box);
+                ApplicationState.CurrentContact.Update();
+                e.Handled = true;
+            }
+        }
+
+        /// <summary>An edited field is written to the current contact when it is left or the record is saved.</summary>
+        private void CommitField(TextBox box)
+        {
+            MutableEntityFieldDescriptor field = (MutableEntityFieldDescriptor)box.Tag;
+            Contact contact = ApplicationState.CurrentContact;
+            if (box.Text != Convert.ToString(field.GetValue(contact)))
+                field.SetValue(contact, box.Text);
+        }
+
         private void ShowContact()
         {
             Contact contact = ApplicationState.CurrentContact;
@@ -152,9 +176,8 @@ namespace Act.UI
             foreach (ContactFieldDescriptor field in ActFramework.Contacts.GetContactFieldDescriptors())
             {
                 object value = field.GetValue(contact);
-                TextBox box = new TextBox { Width = 300, Text = value == null ? "" : value.ToString() };
-                MutableEntityFieldDescriptor descriptor = field;
-                box.Validated += (s, e) => { if (!Equals(box.Text, Convert.ToString(descriptor.GetValue(contact)))) descriptor.SetValue(contact, box.Text); };
+                TextBox box = new TextBox { Width = 300, Text = value == null ? "" : value.ToString(), Tag = field };
+                box.Validated += (s, e) => CommitField(box);
                 contactFields.Controls.Add(new Label { Text = field.DisplayName, AutoSize = true });
                 contactFields.Controls.Add(box);
             }

@@ -53,6 +53,9 @@ namespace Act.Framework
         public List<DbRecord> Companies = new List<DbRecord>();
         public List<DbTable> CustomTables = new List<DbTable>();
         public List<DbPickList> PickLists = new List<DbPickList>();
+        public List<string> ActivityTypes = new List<string>();
+        public List<string> HistoryTypes = new List<string>();
+        public List<DbRecord> Histories = new List<DbRecord>();
 
         [JsonIgnore]
         public string Path;

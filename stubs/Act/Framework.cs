@@ -3,9 +3,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Act.Framework.Activities;
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
+using Act.Framework.Histories;
 using Act.Framework.PickLists;
 using Act.Framework.Roles;
 using Act.Framework.SupplementalFiles;
@@ -26,6 +28,8 @@ namespace Act.Framework
             Companies = new CompanyManager(this);
             CustomEntities = new CustomEntityManager(this);
             PickLists = new PickListManager(this);
+            Histories = new HistoryManager(this);
+            Activities = new ActivityManager(this);
             SupplementalFileManager = new SupplementalFileManager(this);
             CurrentUser = Users.Users.First(u => string.Equals(u.UserLogOn, userLogOn, StringComparison.OrdinalIgnoreCase));
         }
@@ -37,6 +41,8 @@ namespace Act.Framework
         public CompanyManager Companies { get; private set; }
         public CustomEntityManager CustomEntities { get; private set; }
         public PickListManager PickLists { get; private set; }
+        public HistoryManager Histories { get; private set; }
+        public ActivityManager Activities { get; private set; }
         public SupplementalFileManager SupplementalFileManager { get; private set; }
     }
 }
