@@ -437,7 +437,7 @@ namespace NorvoVo.Controls
                 foreach (CustomSubEntity cse in cseList)
                 {
                     var v = GetTextFromRowFromCustomEntity(AddressCategoryFieldDescriptor2, cse);
-                    if (GetTextFromRowFromCustomEntity(shouldUpdatePrimaryFieldDescriptor, cse).ToLower() == "83920B9E-EBBE-44B0-B3B7-D04CCBE797D2")
+                    if (GetTextFromRowFromCustomEntity(shouldUpdatePrimaryFieldDescriptor, cse).ToUpper() == "83920B9E-EBBE-44B0-B3B7-D04CCBE797D2")
                     {
                         primarySubEntity = cse;
                         return v;
