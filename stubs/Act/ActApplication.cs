@@ -9,7 +9,9 @@ using System.Windows.Forms;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.MutableEntities;
+using Act.Shared.Windows.Forms.Navigation;
 using Act.UI.Core;
+using Act.UI.LayoutDesigner;
 
 namespace Act.UI
 {
@@ -53,6 +55,13 @@ namespace Act.UI
             // The main menu's own menus, under which add-ins put their commands.
             Explorer.CommandBarCollection["MainMenu"].ControlCollection.Add(new CommandBarButton("Tools", "", null, "Tools", null, null));
 
+            // The navigation bar: one group per view, and the group an add-in may rename.
+            NavBar navBar = new NavBar { Name = "NavBar1", Dock = DockStyle.Left };
+            foreach (string view in new[] { "Contacts:Contact", "Companies:Company", "Groups:Group", "Opportunities:Opportunity" })
+                navBar.AddGroup(view.Split(':')[0], (s, e) => ShowView(view.Split(':')[1] + "DetailView"));
+            navBar.AddGroup("TITLE_CHANGER", null);
+            CurrentViewName = "ContactDetailView";
+
             contactPane.Name = "ContactPane";
             contactPane.Dock = DockStyle.Fill;
             contactPane.AutoScroll = true;
@@ -67,6 +76,7 @@ namespace Act.UI
             contactFields.AutoSize = true;
             contactPane.Controls.AddRange(new Control[] { contactName, previous, next, contactFields });
             Controls.Add(contactPane);
+            Controls.Add(navBar);
             Controls.Add(Explorer.CommandBarCollection["Tools"].Strip);
             Controls.Add(Explorer.CommandBarCollection["MainMenu"].Strip);
         }
@@ -83,6 +93,8 @@ namespace Act.UI
         public ActFramework ActFramework { get; private set; }
         public ApplicationState ApplicationState { get; private set; }
         public string PADFileToOpen { get; set; }
+        public string CurrentViewName { get; private set; }
+        public UILayoutDesignerManager UILayoutDesignerManager { get; private set; }
 
         public new string ProductVersion
         {
@@ -93,7 +105,9 @@ namespace Act.UI
         public void LogOn(string padFile, string userLogOn)
         {
             PADFileToOpen = padFile;
-            ActFramework = new ActFramework(DbFile.Load(padFile), userLogOn);
+            DbFile db = DbFile.Load(padFile);
+            ActFramework = new ActFramework(db, userLogOn);
+            UILayoutDesignerManager = new UILayoutDesignerManager(db.Layouts);
             ApplicationState.CurrentContactList = ActFramework.Contacts.GetContacts();
             ApplicationState.CurrentContact = ActFramework.CurrentUser.Contact;
             ShowContact();
@@ -129,6 +143,14 @@ namespace Act.UI
             CommandHandler handler;
             if (commands.TryGetValue(commandName, out handler))
                 handler(commandName);
+        }
+
+        /// <summary>Shows another view, as its group in the navigation bar does.</summary>
+        public void ShowView(string viewName)
+        {
+            CurrentViewName = viewName;
+            if (CurrentViewChanged != null)
+                CurrentViewChanged(this, EventArgs.Empty);
         }
 
         /// <summary>Makes another contact of the lookup current, as the record navigation buttons do.</summary>

@@ -56,6 +56,7 @@ namespace Act.Framework
         public List<string> ActivityTypes = new List<string>();
         public List<string> HistoryTypes = new List<string>();
         public List<DbRecord> Histories = new List<DbRecord>();
+        public List<Act.UI.Designer.Layout.LayoutFileInfo> Layouts = new List<Act.UI.Designer.Layout.LayoutFileInfo>();
 
         [JsonIgnore]
         public string Path;
