@@ -7,7 +7,6 @@ using System.Net;
 using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
-using NorvoVo.PluginInterface;
 using NorvoVo.Plugin;
 using NorvoVo.Lic;
 using KResources;
