@@ -12,7 +12,7 @@ namespace NorvoVo.Plugin
   /// <summary>
   /// Title Changer Class
   /// </summary>
-  public partial class TitleChanger : NorvoVo.PluginInterface.CPlugin
+  public partial class TitleChanger : CPlugin
   {
     #region Internal Vars
 
