@@ -68,7 +68,7 @@ namespace Tests
                     : Support.Call(plugin, "GetMutableEntityFieldDescriptor", Support.Call(plugin, "GetResourceString", id)));
             }
             Assert.True((bool)Support.Get(plugin, "_customTableAvailable"));
-            app.CurrentContactChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), plugin, "ActApp_OnCurrentContactChanged");
+            app.CurrentContactChanged += Support.Handler<EventHandler>(plugin, "ActApp_OnCurrentContactChanged");
             Support.Call(plugin, "ActApp_OnCurrentContactChanged", null, null);
             return plugin;
         }

@@ -50,7 +50,7 @@ namespace Tests
             ServiceMatrix plugin = new ServiceMatrix { ActApp = app };
             Support.Call(plugin, "getEntities");
             Assert.True((bool)Support.Get(plugin, "entitiesLoaded"));
-            Support.Call(plugin, "RegistrarCommand", "Tools.CerrarCaso", "Cerrar Caso", false, Delegate.CreateDelegate(typeof(CommandHandler), plugin, "EjecutarActualizarBoletoPendiente"));
+            Support.Call(plugin, "RegistrarCommand", "Tools.CerrarCaso", "Cerrar Caso", false, Support.Handler<CommandHandler>(plugin, "EjecutarActualizarBoletoPendiente"));
             Support.Set(plugin, "cfd_Curso", Support.Call(plugin, "GetContactFieldDescriptor", "Curso"));
             Support.Set(plugin, "mfd_Curso", Support.Call(plugin, "GetEvsPendFieldDescriptor", "Curso"));
             Support.Set(plugin, "mfd_Profesional", Support.Call(plugin, "GetEvsPendFieldDescriptor", "Profesional"));
@@ -61,8 +61,8 @@ namespace Tests
             Support.Set(plugin, "mfd_Order", Support.Call(plugin, "GetProvOrderFieldDescriptor", "Orden Cod"));
             Contact user = app.ActFramework.CurrentUser.Contact;
             Support.Set(plugin, "cont_ActiveContact", user);
-            user.Fields.FieldChanged += (MutableEntity.FieldCollection.FieldChangedHandler)Delegate.CreateDelegate(typeof(MutableEntity.FieldCollection.FieldChangedHandler), plugin, "Fields_FieldChanged");
-            app.CurrentContactChanged += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), plugin, "actapp_CurrentContactChanged");
+            user.Fields.FieldChanged += Support.Handler<MutableEntity.FieldCollection.FieldChangedHandler>(plugin, "Fields_FieldChanged");
+            app.CurrentContactChanged += Support.Handler<EventHandler>(plugin, "actapp_CurrentContactChanged");
             return plugin;
         }
 

@@ -88,11 +88,12 @@ namespace Tests
         }
 
         /// <summary>Creates the CRM window, loads the add-in and logs the user on.</summary>
+        /// <summary>Creates the CRM window, loads the add-in and logs the user on; the database is made here or is a file already written.</summary>
         internal static ActApplication Start(object database, string user = "Chris Admin")
         {
             ActApplication app = new ActApplication();
             new NorvoVo.Host.MainClass().OnLoad(app);
-            app.LogOn(Write(database), user);
+            app.LogOn(database as string ?? Write(database), user);
             return app;
         }
 
@@ -102,6 +103,8 @@ namespace Tests
             public string Form;
             public Action<Form> Act;
         }
+
+        private static Timer script;
 
         /// <summary>The texts of the message boxes the scripts answered, in order.</summary>
         internal static readonly List<string> Messages = new List<string>();
@@ -135,12 +138,20 @@ namespace Tests
             HashSet<Form> handled = new HashSet<Form>();
             int waited = 0;
             Messages.Clear();
-            Timer timer = new Timer { Interval = 50 };
+            if (script != null)
+                script.Stop();
+            Timer timer = script = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !handled.Contains(f));
                 if (form == null)
+                {
+                    // The jobs open their dialogs while they run, so with nothing left to answer
+                    // and no dialog open the job is over.
+                    if (queue.Count == 0)
+                        timer.Stop();
                     return;
+                }
                 if (queue.Count > 0 && form.GetType().Name == queue.Peek().Form)
                 {
                     handled.Add(form);
@@ -152,8 +163,6 @@ namespace Tests
                     Messages.Add("unexpected " + form.GetType().Name + ": " + form.Text);
                     form.Close();
                 }
-                if (queue.Count == 0)
-                    timer.Stop();
             };
             timer.Start();
         }
@@ -169,6 +178,12 @@ namespace Tests
         internal static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, All).Invoke(target, args);
+        }
+
+        /// <summary>A handler on a method of the target, private ones too, as the code would attach it.</summary>
+        internal static T Handler<T>(object target, string method)
+        {
+            return (T)(object)Delegate.CreateDelegate(typeof(T), target, method);
         }
 
         internal static object Get(object target, string field)
