@@ -65,6 +65,9 @@ namespace Act.Framework
         {
             DbFile db = JsonConvert.DeserializeObject<DbFile>(File.ReadAllText(path));
             db.Path = path;
+            // A custom table's fields belong to that table.
+            foreach (DbTable table in db.CustomTables)
+                table.Fields.ForEach(f => f.TableName = f.TableName ?? table.Name);
             return db;
         }
 

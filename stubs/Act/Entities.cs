@@ -178,9 +178,11 @@ namespace Act.Framework.Contacts
     {
         private readonly Dictionary<Guid, Contact> contacts = new Dictionary<Guid, Contact>();
         private readonly DbFile db;
+        private readonly ActFramework framework;
 
         internal ContactManager(ActFramework framework)
         {
+            this.framework = framework;
             db = framework.Db;
             foreach (DbRecord record in db.Contacts)
                 contacts[record.ID] = new Contact { Record = record, Framework = framework };
@@ -196,6 +198,20 @@ namespace Act.Framework.Contacts
         internal ContactList GetContacts(IEnumerable<Guid> ids = null)
         {
             return new ContactList(ids == null ? contacts.Values : ids.Select(Find).Where(c => c != null));
+        }
+
+        /// <summary>The stored contacts that pass every filter.</summary>
+        public ContactList GetContacts(Act.Shared.Collections.SortCriteria[] sortCriteria, IFilterCriteria[] filters)
+        {
+            return new ContactList(GetContacts().Where(c => !c.IsNew && filters.All(f => ((ComparisonFilterCriteria)f).Matches(c))));
+        }
+
+        /// <summary>A new contact; it is stored when it is updated.</summary>
+        public Contact CreateContact()
+        {
+            Contact contact = new Contact { Framework = framework, IsNew = true };
+            contacts[contact.ID] = contact;
+            return contact;
         }
 
         public ContactFieldDescriptor[] GetContactFieldDescriptors()
