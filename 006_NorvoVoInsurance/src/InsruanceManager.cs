@@ -44,6 +44,8 @@ namespace NorvoVo.Insurance
 
         #region IPlugin Methods
 
+        private const string ToolsName = "Insurance Import";
+
         private ActApplication _ActApp;
         public ActApplication ActApp
         {
