@@ -156,7 +156,10 @@ namespace Tests
                 {
                     handled.Add(form);
                     waited = 0;
-                    queue.Dequeue().Act(form);
+                    // Run from the message queue, not inside the tick, so a dialog the step opens
+                    // still gets the timer's ticks.
+                    Step step = queue.Dequeue();
+                    form.BeginInvoke((Action)(() => step.Act(form)));
                 }
                 else if (++waited > 100 && !form.GetType().Name.Contains("Progress"))
                 {
