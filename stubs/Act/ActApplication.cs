@@ -54,6 +54,8 @@ namespace Act.UI
             Explorer = new Explorer(new CommandBar("MainMenu"), new CommandBar("Tools"));
             // The main menu's own menus, under which add-ins put their commands.
             Explorer.CommandBarCollection["MainMenu"].ControlCollection.Add(new CommandBarButton("Tools", "", null, "Tools", null, null));
+            AddWindowCommand("Schedule", "Schedule.Activity", "Activity...", false);
+            AddWindowCommand("Insert", "Insert.History", "History...", true);
 
             // The navigation bar: one group per view, and the group an add-in may rename.
             NavBar navBar = new NavBar { Name = "NavBar1", Dock = DockStyle.Left };
@@ -143,6 +145,25 @@ namespace Act.UI
             CommandHandler handler;
             if (commands.TryGetValue(commandName, out handler))
                 handler(commandName);
+        }
+
+        /// <summary>A main-menu command that opens the activity or the history window for the current contact.</summary>
+        private void AddWindowCommand(string menu, string commandName, string caption, bool history)
+        {
+            CommandBarButton parent = new CommandBarButton(menu, "", null, menu, null, null);
+            Explorer.CommandBarCollection["MainMenu"].ControlCollection.Add(parent);
+            parent.AddSubItem(new CommandBarButton(caption, "", null, commandName, null, null));
+            RegisterCommand(commandName, c => ShowDetailsWindow(history), RegisterType.Default);
+        }
+
+        /// <summary>Opens the activity or history window; OK on the history window records the history.</summary>
+        public void ShowDetailsWindow(bool history)
+        {
+            using (DetailsForm form = history ? new DetailsForm("HistoryForm", "Record History") : new DetailsForm("ActivityForm", "Schedule Activity"))
+            {
+                if (form.ShowDialog(this) == DialogResult.OK && history && ApplicationState.CurrentContact != null)
+                    ActFramework.Histories.CreateHistory(ApplicationState.CurrentContact, Guid.Empty, new Act.Framework.Histories.HistoryType { Name = "History" }, false, DateTime.Now, DateTime.Now, form.Regarding.Text, form.Details.Text).Update();
+            }
         }
 
         /// <summary>Shows another view, as its group in the navigation bar does.</summary>
