@@ -159,7 +159,18 @@ namespace Tests
                     // Run from the message queue, not inside the tick, so a dialog the step opens
                     // still gets the timer's ticks.
                     Step step = queue.Dequeue();
-                    form.BeginInvoke((Action)(() => step.Act(form)));
+                    form.BeginInvoke((Action)(() =>
+                    {
+                        try
+                        {
+                            step.Act(form);
+                        }
+                        catch (Exception ex)
+                        {
+                            Messages.Add("failed in " + form.GetType().Name + ": " + ex);
+                            form.Close();
+                        }
+                    }));
                 }
                 else if (++waited > 100 && !form.GetType().Name.Contains("Progress"))
                 {
