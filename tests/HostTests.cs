@@ -87,15 +87,15 @@ namespace Tests
             Support.Set(host, "pluginServices", FindTestPlugin(app));
 
             int saved = TestPlugin.Saved;
-            string[] tabs = null;
+            string[] shown = null;
             Support.Script(Support.On<SetupForm>(f =>
             {
-                TabControl tc = Support.Find<TabControl>(f, "tcPlugins");
-                tabs = tc.TabPages.Cast<TabPage>().Select(t => t.Text + "/" + t.Controls[0].Name).ToArray();
+                Control page = Support.Find<Panel>(f, "pnlPage").Controls[0];
+                shown = Support.Find<ListBox>(f, "lbPlugins").Items.Cast<string>().Concat(new[] { page.Name, page.Parent.Parent.Name }).ToArray();
                 Support.Find<Button>(f, "btnOK").PerformClick();
             }));
             Support.Call(host, "Act_OnConfig_Hander", "");
-            Assert.Equal(new[] { "Test Plugin/TestPluginPage" }, tabs);
+            Assert.Equal(new[] { "Test Plugin", "TestPluginPage", "SetupForm" }, shown);
             Assert.Equal(saved + 1, TestPlugin.Saved);
 
             string[] listed = null;

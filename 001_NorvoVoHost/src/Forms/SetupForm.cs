@@ -7,14 +7,18 @@ using NorvoVo.Plugin;
 namespace NorvoVo.Host
 {
     /// <summary>
-    /// One tab per plugin that offers a settings page. OK asks each of those plugins to save.
+    /// Lists the plugins that offer a settings page and shows the chosen one's page in a panel on
+    /// the form itself, so a page's parent's parent is this form. OK asks each of those plugins to
+    /// save.
     /// </summary>
     public class SetupForm : Form
     {
-        private TabControl tcPlugins;
+        private ListBox lbPlugins;
+        private Panel pnlPage;
         private Button btnOK;
         private Button btnCancel;
         private readonly List<CPlugin> shownPlugins = new List<CPlugin>();
+        private readonly List<UserControl> pages = new List<UserControl>();
 
         public SetupForm()
         {
@@ -27,16 +31,23 @@ namespace NorvoVo.Host
         {
             foreach (AvailablePlugin plugin in HostServices.AvailablePlugins)
             {
-                // A plugin without a page for this user (null) gets no tab and is not saved.
+                // A plugin without a page for this user (null) is not listed and not saved.
                 UserControl page = plugin.Instance.ConfigurationInterface;
                 if (page == null)
                     continue;
-                TabPage tab = new TabPage(plugin.Instance.Name);
-                page.Dock = DockStyle.Fill;
-                tab.Controls.Add(page);
-                tcPlugins.TabPages.Add(tab);
                 shownPlugins.Add(plugin.Instance);
+                pages.Add(page);
+                lbPlugins.Items.Add(plugin.Instance.Name);
             }
+            if (lbPlugins.Items.Count > 0)
+                lbPlugins.SelectedIndex = 0;
+        }
+
+        private void lbPlugins_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            pnlPage.Controls.Clear();
+            if (lbPlugins.SelectedIndex >= 0)
+                pnlPage.Controls.Add(pages[lbPlugins.SelectedIndex]);
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -48,35 +59,40 @@ namespace NorvoVo.Host
 
         private void SetupForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // The pages belong to the plugins and are shown again next time, so they are taken
-            // off the tabs before this form is disposed.
-            foreach (TabPage tab in tcPlugins.TabPages)
-                tab.Controls.Clear();
+            // The pages belong to the plugins and are shown again next time, so the page is taken
+            // off the panel before this form is disposed.
+            pnlPage.Controls.Clear();
         }
 
         private void InitializeComponent()
         {
-            this.tcPlugins = new System.Windows.Forms.TabControl();
+            this.lbPlugins = new System.Windows.Forms.ListBox();
+            this.pnlPage = new System.Windows.Forms.Panel();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
-            this.tcPlugins.Location = new System.Drawing.Point(12, 12);
-            this.tcPlugins.Name = "tcPlugins";
-            this.tcPlugins.Size = new System.Drawing.Size(520, 360);
-            this.btnOK.Location = new System.Drawing.Point(376, 380);
+            this.lbPlugins.Location = new System.Drawing.Point(12, 12);
+            this.lbPlugins.Name = "lbPlugins";
+            this.lbPlugins.Size = new System.Drawing.Size(160, 440);
+            this.lbPlugins.SelectedIndexChanged += new System.EventHandler(this.lbPlugins_SelectedIndexChanged);
+            this.pnlPage.AutoScroll = true;
+            this.pnlPage.Location = new System.Drawing.Point(180, 12);
+            this.pnlPage.Name = "pnlPage";
+            this.pnlPage.Size = new System.Drawing.Size(660, 440);
+            this.btnOK.Location = new System.Drawing.Point(684, 460);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(75, 23);
             this.btnOK.Text = "OK";
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(457, 380);
+            this.btnCancel.Location = new System.Drawing.Point(765, 460);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.Text = "Cancel";
-            this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(544, 415);
-            this.Controls.Add(this.tcPlugins);
+            this.ClientSize = new System.Drawing.Size(852, 495);
+            this.Controls.Add(this.lbPlugins);
+            this.Controls.Add(this.pnlPage);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.btnCancel);
             this.Name = "SetupForm";
