@@ -14,6 +14,33 @@ namespace Act.Framework.CustomEntities
     {
         internal DbTable Table;
 
+        public FieldValues CustomEntityFields
+        {
+            get { return new FieldValues(this); }
+        }
+
+        /// <summary>The row's fields by name, as the name type says.</summary>
+        public class FieldValues
+        {
+            private readonly CustomEntity entity;
+
+            internal FieldValues(CustomEntity entity)
+            {
+                this.entity = entity;
+            }
+
+            public object this[string name, FieldNameType nameType]
+            {
+                get { return Descriptor(name, nameType).GetValue(entity); }
+                set { Descriptor(name, nameType).SetValue(entity, value); }
+            }
+
+            private MutableEntityFieldDescriptor Descriptor(string name, FieldNameType nameType)
+            {
+                return new MutableEntityFieldDescriptor(entity.Table.Fields.First(f => string.Equals(nameType == FieldNameType.Display ? f.DisplayName : f.ColumnName, name, StringComparison.OrdinalIgnoreCase)));
+            }
+        }
+
         public override void Update()
         {
             if (!Table.Rows.Contains(Record))

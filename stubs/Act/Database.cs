@@ -14,6 +14,8 @@ namespace Act.Framework
         public string ColumnName;
         public string DisplayName;
         public string Type;
+        public string Calculation;
+        public string Mask;
     }
 
     internal class DbRecord

@@ -31,6 +31,9 @@ namespace Act.Framework
             Histories = new HistoryManager(this);
             Activities = new ActivityManager(this);
             SupplementalFileManager = new SupplementalFileManager(this);
+            Database = new Act.Framework.Database.DatabaseManager();
+            Fields = new Act.Framework.Database.FieldManager(this);
+            SynchronizationManager = new Act.Framework.Database.SynchronizationManager();
             CurrentUser = Users.Users.First(u => string.Equals(u.UserLogOn, userLogOn, StringComparison.OrdinalIgnoreCase));
         }
 
@@ -44,6 +47,15 @@ namespace Act.Framework
         public HistoryManager Histories { get; private set; }
         public ActivityManager Activities { get; private set; }
         public SupplementalFileManager SupplementalFileManager { get; private set; }
+        public Act.Framework.Database.DatabaseManager Database { get; private set; }
+        public Act.Framework.Database.FieldManager Fields { get; private set; }
+        public Act.Framework.Database.SynchronizationManager SynchronizationManager { get; private set; }
+
+        /// <summary>The database's name: its file's name without the extension.</summary>
+        public string CurrentDatabase
+        {
+            get { return System.IO.Path.GetFileNameWithoutExtension(Db.Path); }
+        }
     }
 }
 
