@@ -65,7 +65,7 @@ namespace NorvoVo.SchemaImport
             this.cancelButton = new System.Windows.Forms.Button();
             this.finishButton = new System.Windows.Forms.Button();
             this.buttonPanel = new System.Windows.Forms.Panel();
-            this.ControlTab = new NorvoVo.SchemaImport.TablessControl();
+            this.ControlTab = new TablessControl();
             this.welcomeTab = new System.Windows.Forms.TabPage();
             this.commandLinkLabel = new System.Windows.Forms.LinkLabel();
             this.linkSuffixLabel = new System.Windows.Forms.Label();
