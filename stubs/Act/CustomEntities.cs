@@ -31,14 +31,16 @@ namespace Act.Framework.CustomEntities
 
             public object this[string name, FieldNameType nameType]
             {
-                get { return Descriptor(name, nameType).GetValue(entity); }
-                set { Descriptor(name, nameType).SetValue(entity, value); }
+                get { return FindField(entity.Table, name, nameType).GetValue(entity); }
+                set { FindField(entity.Table, name, nameType).SetValue(entity, value); }
             }
+        }
 
-            private MutableEntityFieldDescriptor Descriptor(string name, FieldNameType nameType)
-            {
-                return new MutableEntityFieldDescriptor(entity.Table.Fields.First(f => string.Equals(nameType == FieldNameType.Display ? f.DisplayName : f.ColumnName, name, StringComparison.OrdinalIgnoreCase)));
-            }
+        /// <summary>The table's field of that display name or column name, as the name type says, ignoring case; null when none.</summary>
+        internal static MutableEntityFieldDescriptor FindField(DbTable table, string name, FieldNameType nameType)
+        {
+            DbField field = table.Fields.FirstOrDefault(f => string.Equals(nameType == FieldNameType.Display ? f.DisplayName : f.ColumnName, name, StringComparison.OrdinalIgnoreCase));
+            return field == null ? null : new MutableEntityFieldDescriptor(field);
         }
 
         public override void Update()
@@ -168,10 +170,9 @@ namespace Act.Framework.CustomEntities
             return GetCustomEntityFieldDescriptors();
         }
 
-        /// <summary>The field of that display name or column name, as the name type says, ignoring case.</summary>
         public MutableEntityFieldDescriptor GetCustomEntityFieldDescriptor(string name, FieldNameType nameType)
         {
-            return GetCustomEntityFieldDescriptors().FirstOrDefault(f => string.Equals(nameType == FieldNameType.Display ? f.DisplayName : f.ColumnName, name, StringComparison.OrdinalIgnoreCase));
+            return CustomEntity.FindField(table, name, nameType);
         }
 
         public MutableEntityFieldDescriptor GetMutableEntityFieldDescriptor(string name, FieldNameType nameType)

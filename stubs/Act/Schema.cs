@@ -41,11 +41,16 @@ namespace Act.Framework.Database
 
     public class FieldDescriptor
     {
-        internal DbField Field;
+        internal readonly DbField Field;
 
         public FieldDescriptor(string name, RecordType recordType, FieldDataType dataType)
+            : this(new DbField { TableName = "TBL_CONTACT", DisplayName = name, Type = dataType.ToString() })
         {
-            Field = new DbField { TableName = "TBL_CONTACT", DisplayName = name, Type = dataType.ToString() };
+        }
+
+        internal FieldDescriptor(DbField field)
+        {
+            Field = field;
             Attributes = new Dictionary<FieldProperty, object>();
         }
 
@@ -92,7 +97,7 @@ namespace Act.Framework.Database
 
         public FieldDescriptor[] GetFields(RecordType recordType)
         {
-            return framework.Db.ContactFields.Select(f => new FieldDescriptor(f.DisplayName, recordType, FieldDataType.Character) { Field = f }).ToArray();
+            return framework.Db.ContactFields.Select(f => new FieldDescriptor(f)).ToArray();
         }
 
         /// <summary>Adds a new field, with a column named after it, or stores a field's calculation and mask.</summary>
