@@ -19,7 +19,7 @@ internal static class Program
         app.LogOn(database, args.Length > 1 ? args[1] : "Chris Admin");
 
         // The layout controls (003) on the contact pane, as a contact layout would hold them.
-        NorvoVoTabbedPanel tabs = new NorvoVoTabbedPanel { Bounds = new Rectangle(500, 45, 370, 250) };
+        NorvoVoTabbedPanel tabs = new NorvoVoTabbedPanel { Bounds = new Rectangle(480, 45, 350, 250) };
         TabPage fields = new TabPage("Layout controls");
         fields.Controls.Add(new NorvoVoAddressLabelDropdown { Bounds = new Rectangle(10, 10, 200, 24) });
         fields.Controls.Add(new NorvoVoInsertHistoryButton { Bounds = new Rectangle(10, 45, 120, 26) });

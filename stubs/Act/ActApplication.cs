@@ -48,7 +48,7 @@ namespace Act.UI
         {
             Instance = this;
             Text = "Act!";
-            Size = new Size(900, 600);
+            Size = new Size(1000, 600);
             KeyPreview = true;
             ApplicationState = new ApplicationState();
             Explorer = new Explorer(new CommandBar("MainMenu"), new CommandBar("Tools"));
