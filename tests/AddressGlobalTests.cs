@@ -73,17 +73,12 @@ namespace Tests
             return plugin;
         }
 
-        private static void Lookup(ActApplication app, params string[] ids)
-        {
-            app.ApplicationState.CurrentContactList = new ContactList(app.ApplicationState.CurrentContactList.Where(c => ids.Contains(c.ID.ToString())).ToList());
-        }
-
         [Fact]
         public void UpdateSalutationsJoinsThePartnersFirstName()
         {
             ActApplication app = Support.Start(Database());
             AddressTable plugin = Logon(app);
-            Lookup(app, ann, john);
+            Support.Lookup(app, ann, john);
 
             Support.Script(Support.Reply(DialogResult.Yes), Support.Reply(DialogResult.OK));
             Support.Call(plugin, "OnUpdateSalutations", "");
@@ -99,7 +94,7 @@ namespace Tests
         {
             ActApplication app = Support.Start(Database());
             AddressTable plugin = Logon(app);
-            Lookup(app);
+            Support.Lookup(app);
 
             Support.Script(Support.Reply(DialogResult.OK));
             Support.Call(plugin, "OnUpdateSalutations", "");
@@ -113,7 +108,7 @@ namespace Tests
         {
             ActApplication app = Support.Start(Database());
             AddressTable plugin = Logon(app);
-            Lookup(app, ann, john);
+            Support.Lookup(app, ann, john);
 
             Support.Script(Support.On<AddressTypeSelectorForm>(f => { f.rbBusiness.Checked = true; f.AcceptButton.PerformClick(); }),
                 Support.Reply(DialogResult.Yes), Support.Reply(DialogResult.OK));

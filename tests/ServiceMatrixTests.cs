@@ -71,7 +71,7 @@ namespace Tests
         {
             ActApplication app = Support.Start(Database());
             Logon(app);
-            app.ApplicationState.CurrentContactList = new ContactList(app.ApplicationState.CurrentContactList.Where(c => c.ID.ToString() == ann || c.ID.ToString() == john).ToList());
+            Support.Lookup(app, ann, john);
             Assert.NotNull(app.Explorer.CommandBarCollection["MainMenu"].ControlCollection["Tools.CerrarCaso"]);
 
             Support.Script(Support.Reply(DialogResult.Yes), Support.Reply(DialogResult.OK));

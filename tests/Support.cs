@@ -97,6 +97,12 @@ namespace Tests
             return app;
         }
 
+        /// <summary>Narrows the current lookup to the contacts of those IDs.</summary>
+        internal static void Lookup(ActApplication app, params string[] ids)
+        {
+            app.ApplicationState.CurrentContactList = new Act.Framework.Contacts.ContactList(app.ApplicationState.CurrentContactList.Where(c => ids.Contains(c.ID.ToString())).ToList());
+        }
+
         /// <summary>One dialog of a script: the kind of form it waits for and what the user does there.</summary>
         internal class Step
         {
