@@ -44,7 +44,6 @@ namespace Tests
         {
             ActApplication app = Support.Start(Database());
             NorvoVoAddressLabelDropdown dropdown = OnPane(app, new NorvoVoAddressLabelDropdown());
-            app.MoveContact(0);
             Assert.Equal(new object[] { "Home", "Work" }, dropdown.Items.Cast<object>());
             Assert.Equal("Home", dropdown.Text);
 

@@ -43,6 +43,8 @@ namespace Act.UI
         private readonly Panel contactPane = new Panel();
         private readonly Label contactName = new Label();
         private readonly TableLayoutPanel contactFields = new TableLayoutPanel();
+        private Contact shownContact;
+        private bool firstViewPending;
 
         public ActApplication()
         {
@@ -115,6 +117,26 @@ namespace Act.UI
             ShowContact();
             if (AfterLogon != null)
                 AfterLogon(this, EventArgs.Empty);
+            firstViewPending = true;
+            if (Visible)
+                OpenFirstView();
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            OpenFirstView();
+        }
+
+        /// <summary>After logon the CRM opens the contact view on the user's own record: the view and then the contact change, once.</summary>
+        private void OpenFirstView()
+        {
+            if (!firstViewPending || ActFramework == null)
+                return;
+            firstViewPending = false;
+            ShowView("ContactDetailView");
+            if (CurrentContactChanged != null)
+                CurrentContactChanged(this, EventArgs.Empty);
         }
 
         public void LogOff()
@@ -194,35 +216,47 @@ namespace Act.UI
             if (e.Control && e.KeyCode == Keys.S && ApplicationState.CurrentContact != null)
             {
                 foreach (TextBox box in contactFields.Controls.OfType<TextBox>())
-                    CommitField(box);
+                    CommitField(box, ApplicationState.CurrentContact);
                 ApplicationState.CurrentContact.Update();
                 e.Handled = true;
             }
         }
 
-        /// <summary>An edited field is written to the current contact when it is left or the record is saved.</summary>
-        private void CommitField(TextBox box)
+        /// <summary>An edited field is written to the contact its box was made for when it is left or the record is saved.</summary>
+        private void CommitField(TextBox box, Contact contact)
         {
             MutableEntityFieldDescriptor field = (MutableEntityFieldDescriptor)box.Tag;
-            Contact contact = ApplicationState.CurrentContact;
             if (box.Text != Convert.ToString(field.GetValue(contact)))
                 field.SetValue(contact, box.Text);
         }
 
+        /// <summary>Shows the current contact's fields; a value that code sets on it is shown at once.</summary>
         private void ShowContact()
         {
-            Contact contact = ApplicationState.CurrentContact;
+            if (shownContact != null)
+                shownContact.Fields.FieldChanged -= ShowField;
+            Contact contact = shownContact = ApplicationState.CurrentContact;
             contactName.Text = contact == null ? "" : contact.ToString();
             contactFields.Controls.Clear();
             if (contact == null)
                 return;
+            contact.Fields.FieldChanged += ShowField;
             foreach (ContactFieldDescriptor field in ActFramework.Contacts.GetContactFieldDescriptors())
             {
-                object value = field.GetValue(contact);
-                TextBox box = new TextBox { Width = 300, Text = value == null ? "" : value.ToString(), Tag = field };
-                box.Validated += (s, e) => CommitField(box);
+                TextBox box = new TextBox { Width = 300, Text = Convert.ToString(field.GetValue(contact)), Tag = field };
+                box.Validated += (s, e) => CommitField(box, contact);
                 contactFields.Controls.Add(new Label { Text = field.DisplayName, AutoSize = true });
                 contactFields.Controls.Add(box);
+            }
+        }
+
+        private void ShowField(string fieldName)
+        {
+            foreach (TextBox box in contactFields.Controls.OfType<TextBox>())
+            {
+                MutableEntityFieldDescriptor field = (MutableEntityFieldDescriptor)box.Tag;
+                if (field.TableName + "." + field.ColumnName == fieldName)
+                    box.Text = Convert.ToString(field.GetValue(shownContact));
             }
         }
     }
