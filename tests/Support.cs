@@ -87,7 +87,6 @@ namespace Tests
             return path;
         }
 
-        /// <summary>Creates the CRM window, loads the add-in and logs the user on.</summary>
         /// <summary>Creates the CRM window, loads the add-in and logs the user on; the database is made here or is a file already written.</summary>
         internal static ActApplication Start(object database, string user = "Chris Admin")
         {
