@@ -64,11 +64,24 @@ namespace Tests
             Assert.True(shown);
         }
 
+        /// <summary>Compiles a plugin file whose class derives from a class in an assembly that is then deleted.</summary>
+        private static string PutBrokenPlugin(string folder)
+        {
+            string missing = Path.Combine(Path.GetTempPath(), "MissingBase.dll"), broken = Path.Combine(folder, "Broken.dll");
+            var compiler = new Microsoft.CSharp.CSharpCodeProvider();
+            compiler.CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters(new string[0], missing), "public class MissingBase { }");
+            compiler.CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters(new[] { missing }, broken), "public class Broken : MissingBase { }");
+            File.Delete(missing);
+            return broken;
+        }
+
         [Fact]
         public void PluginServicesFindsAndClosesPlugins()
         {
             ActApplication app = Support.Start(Support.Database());
+            string broken = PutBrokenPlugin(System.AppDomain.CurrentDomain.BaseDirectory + resources.GetString("PluginsFolder"));
             PluginServices services = FindTestPlugin(app);
+            File.Delete(broken);
             AvailablePlugin found = services.AvailablePlugins.Single();
             Assert.Equal("Test Plugin", found.Instance.Name);
             Assert.Same(app, found.Instance.ActApp);

@@ -128,7 +128,10 @@ namespace NorvoVo.Host
                 try
                 {
                     // pluginServices is static and is replaced on every logon, so the setup and
-                    // customize dialogs always get the current instance.
+                    // customize dialogs always get the current instance. The plugins of an earlier
+                    // logon are closed first.
+                    if (pluginServices != null)
+                        pluginServices.ClosePlugins();
                     pluginServices = new PluginServices(_ActApp);
                     pluginServices.FindPlugins();
                 }
@@ -281,7 +284,6 @@ namespace NorvoVo.Host
                 // The handler is registered before the button is attached, so the command name
                 // already resolves when the item appears.
                 _ActApp.RegisterCommand(commandName, new CommandHandler(h), default(RegisterType));
-                CB_Sub.AddSubItem(commandBarButton);
 
                 if (showHidePluginName)
                     CB_Sub.AddSubItem(commandBarButton, 999);

@@ -91,7 +91,16 @@ namespace NorvoVo.Host
                 return;
             }
 
-            Type[] typAssy = oAssy.GetTypes();
+            Type[] typAssy;
+            try
+            {
+                typAssy = oAssy.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                // The types that did load are still searched; the rest of the scan goes on.
+                typAssy = Array.FindAll(ex.Types, t => t != null);
+            }
             for (int i = 0; i < typAssy.Length; i++)
             {
                 try
