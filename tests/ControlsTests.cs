@@ -14,8 +14,8 @@ namespace Tests
         private static JObject Database()
         {
             JObject db = Support.Database();
-            Support.ContactField(db, "ADDRCAT", "Address Category", "YesNo");
-            Support.ContactField(db, "SUP", "Should Update Primary");
+            Support.ContactField(db, "ADDRCAT", "Address Category");
+            Support.ContactField(db, "PRIMADDR", "Primary Address");
             Support.ContactField(db, "INS", "Insurance");
             Support.ContactField(db, "WB", "1156");
             JObject values = (JObject)Support.Values(db, Support.AdminId);
@@ -26,6 +26,7 @@ namespace Tests
                 "Address Category", "Address ID", "Question Set - LOB", "Should Update Primary");
             Support.Row(db, "d67d358a-b3db-4caa-860a-67774b258dae", "{ 'Address Category': 'Work', 'Address 1': '9 Office Park', 'Should Update Primary': '' }", Support.AdminId);
             Support.Row(db, "d67d358a-b3db-4caa-860a-67774b258dae", "{ 'Address Category': 'Home', 'Address 1': '1 Main St', City: 'Troy', State: 'NY', Zip: '12180', Country: 'USA', 'Should Update Primary': '83920b9e-ebbe-44b0-b3b7-d04ccbe797d2' }", Support.AdminId);
+            Support.Row(db, "d67d358a-b3db-4caa-860a-67774b258dae", "{ 'Address Category': 'Work', 'Address 1': '5 Side St', 'Should Update Primary': '83920b9e-ebbe-44b0-b3b7-d04ccbe797d2' }", Support.StandardId);
             return db;
         }
 
@@ -51,8 +52,18 @@ namespace Tests
 
             JToken saved = Support.Values(Support.Saved(app), Support.AdminId);
             string nl = Environment.NewLine;
-            Assert.Equal("Chris Admin" + nl + "1 Main St" + nl + "Troy, NY, 12180" + nl + "USA", (string)saved["SUP"]);
-            Assert.True((bool)saved["ADDRCAT"]);
+            Assert.Equal("Chris Admin" + nl + "1 Main St" + nl + "Troy, NY, 12180" + nl + "USA", (string)saved["PRIMADDR"]);
+            Assert.Equal("Work", (string)saved["ADDRCAT"]);
+
+            // A dropdown made while another contact is current shows that contact's category.
+            app.MoveContact(1);
+            NorvoVoAddressLabelDropdown later = OnPane(app, new NorvoVoAddressLabelDropdown());
+            app.MoveContact(0);
+            Assert.Equal("Work", later.Text);
+
+            // A disposed dropdown no longer listens to the application.
+            later.Dispose();
+            Assert.DoesNotContain(later, ((EventHandler)Support.Get(app, "CurrentContactChanged")).GetInvocationList().Select(h => h.Target));
             app.Close();
         }
 
@@ -61,6 +72,11 @@ namespace Tests
         {
             ActApplication app = Support.Start(Database());
             NorvoVoInsertHistoryButton button = OnPane(app, new NorvoVoInsertHistoryButton());
+            // Its Ctrl+S commits the policy still being typed before the field is read.
+            TextBox policy = app.Controls.Find("ContactPane", true).Single().Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<TextBox>()
+                .Single(b => ((Act.Framework.MutableEntities.MutableEntityFieldDescriptor)b.Tag).DisplayName == "Insurance");
+            policy.Focus();
+            policy.Text = "POL-456";
             button.PerformClick();
             button.PerformClick();
 
@@ -68,7 +84,7 @@ namespace Tests
             Assert.Equal(new[] { "Insurance", "Policy Events" }, saved["HistoryTypes"].Values<string>());
             Assert.Equal(new[] { "Insurance" }, saved["ActivityTypes"].Values<string>());
             Assert.Equal(2, saved["Histories"].Count());
-            Assert.All(saved["Histories"], h => Assert.Equal(new[] { Support.AdminId, "Insurance", "Insurance", "POL-123" },
+            Assert.All(saved["Histories"], h => Assert.Equal(new[] { Support.AdminId, "Insurance", "Insurance", "POL-456" },
                 new[] { (string)h["Contacts"][0], (string)h["Values"]["Type"], (string)h["Values"]["Regarding"], (string)h["Values"]["Details"] }));
             app.Close();
         }

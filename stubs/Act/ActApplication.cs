@@ -213,7 +213,7 @@ namespace Act.UI
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
-            if (e.Control && e.KeyCode == Keys.S && ApplicationState.CurrentContact != null)
+            if (e.KeyData == (Keys.Control | Keys.S) && ApplicationState.CurrentContact != null)
             {
                 foreach (TextBox box in contactFields.Controls.OfType<TextBox>())
                     CommitField(box, ApplicationState.CurrentContact);

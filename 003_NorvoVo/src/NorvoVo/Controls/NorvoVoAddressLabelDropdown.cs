@@ -143,6 +143,14 @@ namespace NorvoVo.Controls
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // The application outlives the control, so its handler is removed here.
+            if (disposing && m_actApplication != null)
+                m_actApplication.CurrentContactChanged -= m_actApplication_CurrentContactChanged;
+            base.Dispose(disposing);
+        }
+
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
@@ -213,7 +221,7 @@ namespace NorvoVo.Controls
 
             displayNameFieldDescriptor2 = getDescriptorByLabel("Display Name");
 
-            primaryAddressFieldDescriptor = getDescriptorByLabel("Should Update Primary");
+            primaryAddressFieldDescriptor = getDescriptorByLabel("Primary Address");
 
             // Descriptors for the custom entity stuff
             address1FieldDescriptor = getCustomDescriptorByLabel("Address 1");
@@ -303,9 +311,9 @@ namespace NorvoVo.Controls
             try
             {
                 m_currentContact = m_actApplication.ApplicationState.CurrentContact;
-                // Only the first contact-change event after creation uses the current user's own
-                // contact instead of the contact in the application state.
-                if (!m_initialized)
+                // Only the first contact-change event after creation, and only when the application
+                // state has no current contact, uses the current user's own contact.
+                if (!m_initialized && m_currentContact == null)
                 {
                     m_currentContact = m_actApplication.ActFramework.CurrentUser.Contact;
                     m_initialized = true;
@@ -342,7 +350,7 @@ namespace NorvoVo.Controls
                     {
                         q = GetAddressFromComboBox(this.Text, m_currentContact, cse);
                         primaryAddressFieldDescriptor.SetValue(m_currentContact, q);
-                        AddressCategoryFieldDescriptor.SetValue(m_currentContact, true);
+                        AddressCategoryFieldDescriptor.SetValue(m_currentContact, this.Text);
                         // Both field writes above reach the database only with this call; any
                         // exception from them or from the update is swallowed below.
                         m_currentContact.Update();

@@ -71,7 +71,7 @@ protected override void OnClick(EventArgs e)
                 // Sends Ctrl+S to the focused window so pending edits on the current record are
                 // committed before the field is read; SendWait blocks until the keystroke is
                 // processed.
-                System.Windows.Forms.SendKeys.SendWait("^S");
+                System.Windows.Forms.SendKeys.SendWait("^s");
                 Contact contact = ActApplication.Instance.ApplicationState.CurrentContact;
                 if (contact != null)
                 {
@@ -92,6 +92,7 @@ protected override void OnClick(EventArgs e)
                     MessageBox.Show("Exception when Inserting History (a) " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
+            base.OnClick(e);
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -38,7 +38,8 @@ protected override void OnCreateControl()
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 protected override void OnClick(EventArgs e)
         {
-            SendKeys.SendWait("^S");
+            SendKeys.SendWait("^s");
+            base.OnClick(e);
         }
         #endregion
 	}
