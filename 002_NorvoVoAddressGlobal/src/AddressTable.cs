@@ -204,31 +204,38 @@ namespace NorvoVo.AddressGlobal
             progress.progressBar1.Value = 0;
             progress.progressBar1.Maximum = contacts.Count;
             progress.Show();
-            foreach( Contact contact in contacts )
+            try
             {
-                progress.progressBar1.Value = progress.progressBar1.Value + 1;
-                progress.lblContact.Text = contact.ToString();
-                Application.DoEvents();
-                _batchRunning = true;
-                // The order matters. All label flags are cleared first, then business and then
-                // home entities are synced, and each marks the chosen type. If both flags were
-                // true, the home pass would run last and clear the business flag.
-                ClearLabelFlags(contact);
-                CustomEntityList<ActCustomEntity> entities = GetBusinessAddresses(contact);
-                SyncBusinessAddresses(entities, contact, selector.rbBusiness.Checked, selector.rbHome.Checked);
-                entities = GetHomeAddresses(contact);
-                SyncHomeAddresses(entities, contact, selector.rbBusiness.Checked, selector.rbHome.Checked);
-                UpdateSalutation(contact);
-                // The type passed here must be the same resource that CopyBusinessAddress and
-                // CopyHomeAddress write, or the type filter in UpdateAddressLabel finds nothing.
-                if( selector.rbBusiness.Checked )
-                    UpdateAddressLabel(GetResourceString(2934), contact);
-                else
-                    UpdateAddressLabel(GetResourceString(2954), contact);
+                foreach( Contact contact in contacts )
+                {
+                    progress.progressBar1.Value = progress.progressBar1.Value + 1;
+                    progress.lblContact.Text = contact.ToString();
+                    Application.DoEvents();
+                    _batchRunning = true;
+                    // The order matters. All label flags are cleared first, then business and then
+                    // home entities are synced, and each marks the chosen type. If both flags were
+                    // true, the home pass would run last and clear the business flag.
+                    ClearLabelFlags(contact);
+                    CustomEntityList<ActCustomEntity> entities = GetBusinessAddresses(contact);
+                    SyncBusinessAddresses(entities, contact, selector.rbBusiness.Checked, selector.rbHome.Checked);
+                    entities = GetHomeAddresses(contact);
+                    SyncHomeAddresses(entities, contact, selector.rbBusiness.Checked, selector.rbHome.Checked);
+                    UpdateSalutation(contact);
+                    // The type passed here must be the same resource that CopyBusinessAddress and
+                    // CopyHomeAddress write, or the type filter in UpdateAddressLabel finds nothing.
+                    if( selector.rbBusiness.Checked )
+                        UpdateAddressLabel(GetResourceString(2934), contact);
+                    else
+                        UpdateAddressLabel(GetResourceString(2954), contact);
+                }
+                MessageBox.Show(GetResourceString(2598), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
-            MessageBox.Show(GetResourceString(2598), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            progress.Close();
-            _batchRunning = false;
+            finally
+            {
+                // Also when a contact throws, so the window closes and field tracking resumes.
+                progress.Close();
+                _batchRunning = false;
+            }
         }
         /// <summary>
         /// This returns early when the label is locked or the contact has no sub-entity of this
@@ -361,6 +368,9 @@ namespace NorvoVo.AddressGlobal
             // The configuration is reloaded on each change so the field handler uses the stored
             // preferences rather than those read at logon.
             LoadConfiguration();
+            // The contact that was current stops being tracked.
+            if( _lastCurrentContact != null )
+                _lastCurrentContact.Fields.FieldChanged -= new MutableEntity.FieldCollection.FieldChangedHandler( AddressTable_FieldChanged );
             _lastCurrentContact = ActApp.ApplicationState.CurrentContact;
             // On the first call, which comes from OnActLogon with null arguments, the logged-on
             // user's own contact replaces the current contact.
@@ -443,10 +453,11 @@ namespace NorvoVo.AddressGlobal
                 }
                 else
                     MarkLabelEntity(_lastCurrentContact, addressType);
-                UpdateAddressLabel(addressType, _lastCurrentContact);
-                // The lock is set only after the label has already been rebuilt above, so this
-                // change's label is still written. Later automatic rebuilds skip this contact once
-                // its address type differs from the configured preference.
+                if( _configItem.UpdateLabelAutomatically )
+                    UpdateAddressLabel(addressType, _lastCurrentContact);
+                // The lock is set only after the label has already been rebuilt above (when that is
+                // automatic), so this change's label is still written. Later automatic rebuilds
+                // skip this contact once its address type differs from the configured preference.
                 if( upperName == addressTypeField )
                 {
                     string preferredType;
@@ -808,8 +819,7 @@ namespace NorvoVo.AddressGlobal
             return (((ActApp.ActFramework.CurrentUser.Role.RoleID == ActApp.ActFramework.Roles.Role_Administrator.RoleID)  ));
         }
         /// <summary>
-        /// For a non-administrator this returns false and nothing is stored. An exception while
-        /// storing still returns true.
+        /// For a non-administrator, or when storing throws, this returns false.
         /// </summary>
         public bool OnSave()
         {
@@ -826,11 +836,18 @@ namespace NorvoVo.AddressGlobal
                     return false;
             }
             catch
-            {}
+            {
+                return false;
+            }
             return true;
         }
         public void Dispose()
-        {}
+        {
+            // Handlers on the application and the tracked contact go with the plugin.
+            ActApp.CurrentContactChanged -= new EventHandler( ActApp_OnCurrentContactChanged );
+            if( _lastCurrentContact != null )
+                _lastCurrentContact.Fields.FieldChanged -= new MutableEntity.FieldCollection.FieldChangedHandler( AddressTable_FieldChanged );
+        }
         #endregion
         #region Act! plugin interface methods - Not implemented
         public void InitializeUI()
