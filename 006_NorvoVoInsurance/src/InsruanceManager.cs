@@ -110,9 +110,8 @@ namespace NorvoVo.Insurance
                                             2);
                 }
 
-                // This runs after the contact command is registered, so IsTablesCreated ends up
-                // holding the policy table's result. Import checks that same flag, so both
-                // commands depend on the policy table being present.
+                // This runs after the contact command is registered, so IsTablesCreated holds the
+                // policy table's result until the commands are added.
                 CreateSubEntityTable2();
 
                 if (IsTablesCreated)
@@ -124,6 +123,9 @@ namespace NorvoVo.Insurance
                                            3);
                      
                 }
+
+                // Import checks this flag, so it is set when either table was found.
+                IsTablesCreated = ContactCustomTable != null || PolicyCustomTable != null;
             }
         }
 
@@ -260,7 +262,10 @@ namespace NorvoVo.Insurance
                                         pickSheet.Dispose();
                                     }
                                     else
+                                    {
                                         sheetSelected = false;
+                                        pickSheet.Dispose();
+                                    }
                                 }
                                 else
                                 {
