@@ -14,16 +14,23 @@ namespace Tests
     /// <summary>The schema import wizard (009), driven through its page in the host's Setup form.</summary>
     public class SchemaImportTests
     {
-        /// <summary>Opens the wizard's page in Setup and goes through its steps to the install page.</summary>
-        private static string Install(ActApplication app)
+        /// <summary>Shows the wizard's page in Setup.</summary>
+        private static ucSchemaImport Open(ActApplication app, SetupForm setup)
         {
             PluginServices services = new PluginServices(app);
             services.AvailablePlugins.Add(new AvailablePlugin { Instance = new SchemaImporter { ActApp = app } });
-            using (SetupForm setup = new SetupForm { HostServices = services })
+            setup.HostServices = services;
+            setup.Show();
+            Application.DoEvents();
+            return (ucSchemaImport)Support.Find<Panel>(setup, "pnlPage").Controls[0];
+        }
+
+        /// <summary>Goes through the wizard's steps to the install page; the window can be closed afterwards.</summary>
+        private static string Install(ActApplication app)
+        {
+            using (SetupForm setup = new SetupForm())
             {
-                setup.Show();
-                Application.DoEvents();
-                ucSchemaImport page = (ucSchemaImport)Support.Find<Panel>(setup, "pnlPage").Controls[0];
+                ucSchemaImport page = Open(app, setup);
                 Button next = (Button)Support.Get(page, "nextButton");
                 next.PerformClick();
                 Assert.Equal("1242", ((Label)Support.Get(page, "checkResultLabel")).Text);
@@ -33,6 +40,8 @@ namespace Tests
                 Support.Script(Support.Reply(DialogResult.OK));
                 next.PerformClick();
                 Assert.Equal(new[] { ": 1650" }, Support.Messages);
+                setup.Close();
+                Assert.False(setup.Visible);
                 return ((TextBox)Support.Get(page, "LogText")).Text;
             }
         }
@@ -67,6 +76,16 @@ namespace Tests
             Assert.Equal(10, Directory.GetFiles(layouts).Length);
             Assert.StartsWith("<layout", File.ReadAllText(Path.Combine(layouts, "1832")));
             Assert.StartsWith("<schema><table", File.ReadAllText(Path.Combine(Path.GetTempPath(), app.ActFramework.CurrentDatabase + "1484")));
+
+            // A user who is not an administrator fails the checks and cannot go on to the install.
+            using (SetupForm setup = new SetupForm())
+            {
+                ucSchemaImport page = Open(Support.Start(db, "Sam Standard"), setup);
+                Button next = (Button)Support.Get(page, "nextButton");
+                next.PerformClick();
+                Assert.Equal("", ((Label)Support.Get(page, "checkResultLabel")).Text);
+                Assert.False(next.Enabled);
+            }
         }
     }
 }

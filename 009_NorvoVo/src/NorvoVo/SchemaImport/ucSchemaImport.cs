@@ -173,8 +173,8 @@ namespace NorvoVo.SchemaImport
 
         private void ParentForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Cancels every close request while attached. RunInstall attaches it, and that
-            // includes the Close calls made by the wizard's own buttons.
+            // Cancels every close request while attached. RunInstall attaches it for the length of
+            // the install, and that includes the Close calls made by the wizard's own buttons.
             e.Cancel = true;
         }
 
@@ -288,6 +288,7 @@ namespace NorvoVo.SchemaImport
                     else
                     {
                         checkResultLabel.Text = "";
+                        nextButton.Enabled = false;
                     }
                     break;
                 case 4:
@@ -439,10 +440,12 @@ namespace NorvoVo.SchemaImport
 
                 MessageBox.Show(GetText(1650), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
+            (Parent.Parent as Form).FormClosing -= ParentForm_FormClosing;
             EnableNavigation();
         }
 
@@ -541,6 +544,7 @@ namespace NorvoVo.SchemaImport
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -644,6 +648,7 @@ namespace NorvoVo.SchemaImport
             catch (Exception)
             {
                 Log(GetText(4044));
+                throw;
             }
             finally
             {
