@@ -85,10 +85,21 @@ namespace Tests
             Assert.Equal("SM2", (string)matrices.Single(r => (string)r["ID"] == johnMatrix)["Values"]["Service_Matrix_ID"]);
 
             JToken[] vendors = Support.Rows(saved, "Vendor Service Matrix").ToArray();
-            // The templates are matched with LIKE %id%, so SM1 also takes SM12's row.
-            Assert.Equal(new[] { "V1:10.5:1", "V2:7:1" }, vendors.Where(v => (string)v["Values"]["Customer Service Matrix"] == annMatrix).Select(Vendor).OrderBy(v => v));
+            // SM1 takes its own template row and not SM12's.
+            Assert.Equal(new[] { "V1:10.5:1" }, vendors.Where(v => (string)v["Values"]["Customer Service Matrix"] == annMatrix).Select(Vendor).OrderBy(v => v));
             Assert.Equal(new[] { "V3:0:1" }, vendors.Where(v => (string)v["Values"]["Customer Service Matrix"] == johnMatrix).Select(Vendor));
             Assert.Equal(ann, (string)vendors.First(v => (string)v["Values"]["Customer Service Matrix"] == annMatrix)["Contacts"][0]);
+
+            // Without the Service_Matrix_ID picklist the run stops at its warning.
+            JObject bare = Database();
+            bare["PickLists"] = new JArray();
+            app = Support.Start(bare);
+            Logon(app);
+            Support.Lookup(app, ann, john);
+            Support.Script(Support.Reply(DialogResult.Yes), Support.Reply(DialogResult.OK));
+            app.ExecuteCommand("Tools.CerrarCaso");
+            Assert.EndsWith("Please open the Service Matrix Global tab and save the workspace.", Support.Messages.Last());
+            Assert.Equal("old", (string)Support.Rows(Support.Saved(app), "Customer Service Matrix").Single()["Values"]["Service_Matrix_ID"]);
         }
 
         private static string Vendor(JToken row)
@@ -111,6 +122,11 @@ namespace Tests
             Assert.Equal(new[] { "E1:25.5:25.5:Monday", "E2:0:0:" }, lines.Select(l => l["Values"]["Orden Cod"] + ":" + (decimal)l["Values"]["Product"] + ":" + (decimal)l["Values"]["Total"] + ":" + l["Values"]["Fecha de Envio"]).OrderBy(l => l));
             Assert.All(lines, l => Assert.Equal(ticket, (string)l["Values"]["Boleto Pendiente"]));
             Assert.All(lines, l => Assert.Equal(Support.AdminId, (string)l["Contacts"][0]));
+
+            // After a switch, the contact now shown gets a ticket of its own when its course changes.
+            app.MoveContact(1);
+            app.ActFramework.Contacts.GetContactFieldDescriptor("CURSO", true).SetValue(app.ApplicationState.CurrentContact, "Word");
+            Assert.Single(Support.Rows(Support.Saved(app), "Boleto Pendiente"), r => (string)r["Contacts"][0] == Support.StandardId && (string)r["Values"]["Curso"] == "Word");
         }
     
         [Fact]

@@ -223,6 +223,7 @@ namespace NorvoVo.ServiceMatrixGlobal
                     {
                         MessageBox.Show("Please open the Service Matrix Global tab and save the workspace.", this.Name);
                         Close();
+                        return;
                     }
                     pBar.Value = 0;
                     // Maximum equals the contact count and Value rises by one per contact, so the
@@ -267,14 +268,17 @@ namespace NorvoVo.ServiceMatrixGlobal
                                 }
                             }
                         }
-                        catch { ; }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(contact.ToString() + ": " + ex.Message, "Service Matrix Global", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
                     }
                     MessageBox.Show("Completed", "Service Matrix Global", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                ;
+                MessageBox.Show(ex.Message, "Service Matrix Global", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             // Runs on every path that reaches the end, so the window always closes once the work
@@ -328,10 +332,8 @@ namespace NorvoVo.ServiceMatrixGlobal
         {
             CustomEntityList<CustomSubEntity> serviceMatrixGroup;
 
-            // Template rows are matched with LIKE '%id%', so any row whose Service_Matrix_ID
-            // contains this id as a substring is copied, e.g. id "12" also matches "112" and
-            // "1205".
-            serviceMatrixGroup = this.csrSubEntMgr.GetCustomEntities(new SortCriteria[0], new IFilterCriteria[] { new Act.Framework.ComparisonFilterCriteria(this.csrSubEntMgr.GetCustomEntityFieldDescriptor("Service_Matrix_ID", FieldNameType.Display), ComparisonFilterCriteria.Operation.Like, "%" + serviceMatrixId + "%") });
+            // Only the template rows whose Service_Matrix_ID is this id are copied.
+            serviceMatrixGroup = this.csrSubEntMgr.GetCustomEntities(new SortCriteria[0], new IFilterCriteria[] { new Act.Framework.ComparisonFilterCriteria(this.csrSubEntMgr.GetCustomEntityFieldDescriptor("Service_Matrix_ID", FieldNameType.Display), ComparisonFilterCriteria.Operation.Equals, serviceMatrixId) });
 
             if (serviceMatrixGroup == null)
             {

@@ -88,9 +88,9 @@ namespace NorvoVo.ServiceMatrixGlobal
 
             cont_ActiveContact = (Contact)actapp.ApplicationState.CurrentContact;
 
-            // On the first contact switch the handler is attached to the current user's own
-            // contact instead of the newly current one; later switches use the current contact.
-            if (!userContactHooked)
+            // Only when no contact is current on the first switch is the handler attached to the
+            // current user's own contact.
+            if (!userContactHooked && cont_ActiveContact == null)
             {
                 cont_ActiveContact = (Contact)actapp.ActFramework.CurrentUser.Contact;
 
