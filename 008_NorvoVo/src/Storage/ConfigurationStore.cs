@@ -34,7 +34,7 @@ namespace Storage
                     return null;
                 }
                 string content = "";
-                using (StreamReader reader = new StreamReader(FilePath, Encoding.Default))
+                using (StreamReader reader = new StreamReader(FilePath, Encoding.UTF8))
                 {
                     string line;
                     while ((line = reader.ReadLine()) != null)

@@ -100,6 +100,10 @@ namespace NorvoVo.QuickNotes
             {
                 this.noteButon = (Button)button;
             }
+            if (this.noteButtonMenu != null)
+            {
+                this.noteButtonMenu.Dispose();
+            }
             this.noteButtonMenu = new ContextMenuStrip();
 
             foreach (NoteItem n in settings.Notes)
@@ -136,10 +140,9 @@ namespace NorvoVo.QuickNotes
                             if (Int32.Parse(Application.ProductVersion.Split('.')[0]) > 21)
                             {
                                 System.Windows.Forms.Control activeControl = activeForm.Controls.Find("lvActivityLog", true)[0];
-                                // Newlines become "^" first so each line break is one character in
-                                // the loop below; the loop sends Enter only for '\b', so "^" is
-                                // sent as a literal character after brace escaping.
-                                string keysToSend = noteToInsert.Replace(Environment.NewLine, "^");
+                                // Newlines become '\b' first so each line break is one character in
+                                // the loop below, which sends Enter for it.
+                                string keysToSend = noteToInsert.Replace(Environment.NewLine, "\b");
                                 activeForm.ActiveControl = activeControl;
                                 activeControl.Focus();
                                 // Ctrl+End moves the caret to the end so the text is appended
@@ -225,6 +228,10 @@ namespace NorvoVo.QuickNotes
 
         public void Dispose()
         {
+            if (this.windowManager != null)
+            {
+                Application.RemoveMessageFilter(this.windowManager);
+            }
         }
 
         private string GetAppSettings()

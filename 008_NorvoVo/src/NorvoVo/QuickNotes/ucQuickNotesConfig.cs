@@ -78,6 +78,7 @@ namespace NorvoVo.QuickNotes
                     data.Notes[i] = (NoteItem)frm.Response();
                     RefreshDataGrid();
                 }
+                frm.Dispose();
             }
         }
 
