@@ -213,7 +213,7 @@ namespace NorvoVo.Plugin
       // Then set the text to what it was previously
       this.ActApp.Text = this._title_original;
 
-      this.ActApp.AfterLogoff -= new EventHandler(ActApp_BeforeLogoff);
+      this.ActApp.BeforeLogoff -= new EventHandler(ActApp_BeforeLogoff);
     }
 
 
