@@ -40,6 +40,12 @@ namespace Tests
             return control;
         }
 
+        /// <summary>The contact pane's field boxes, in field order.</summary>
+        private static System.Collections.Generic.IEnumerable<TextBox> FieldBoxes(ActApplication app)
+        {
+            return app.Controls.Find("ContactPane", true).Single().Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<TextBox>();
+        }
+
         [Fact]
         public void AddressDropdownShowsThePrimaryRowsCategoryAndWritesItsLabelOnAChoice()
         {
@@ -73,8 +79,7 @@ namespace Tests
             ActApplication app = Support.Start(Database());
             NorvoVoInsertHistoryButton button = OnPane(app, new NorvoVoInsertHistoryButton());
             // Its Ctrl+S commits the policy still being typed before the field is read.
-            TextBox policy = app.Controls.Find("ContactPane", true).Single().Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<TextBox>()
-                .Single(b => ((Act.Framework.MutableEntities.MutableEntityFieldDescriptor)b.Tag).DisplayName == "Insurance");
+            TextBox policy = FieldBoxes(app).Single(b => ((Act.Framework.MutableEntities.MutableEntityFieldDescriptor)b.Tag).DisplayName == "Insurance");
             policy.Focus();
             policy.Text = "POL-456";
             button.PerformClick();
@@ -94,7 +99,7 @@ namespace Tests
         {
             ActApplication app = Support.Start(Database());
             NorvoVoSaveButton button = OnPane(app, new NorvoVoSaveButton());
-            TextBox firstName = app.Controls.Find("ContactPane", true).Single().Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<TextBox>().First();
+            TextBox firstName = FieldBoxes(app).First();
             firstName.Focus();
             firstName.Text = "Christine";
 
